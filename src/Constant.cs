@@ -4,6 +4,7 @@ using Stores;
 
 public static class Constant
 {
+    public enum SoundPosition { BUTTONPRESS = 0, LEVELFAILED = 2, MENUCLOSE = 11, MENUPAUSESOUND = 37 }
     public static int currentLevel = 1;
     public static int totalLevel = 30;
     public static int totalEpisodeLevel=10;

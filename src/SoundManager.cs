@@ -5,6 +5,7 @@ using UnityEngine.SceneManagement;
 
 public class SoundManager : MonoBehaviour
 {
+    public enum AudioIndex { MainMenuMusic = 0, ButtonClick = 0, CarCrash = 5, Car = 6 }
 
     public AudioClip DogAttack1Sound, DogAttack2Sound, levelSuccessSound, levelFailSound,levelFail2Sound,
                      DogRunningSound, DogWalkSound, DogGotHitSound, DogJumpSound, DogdeathSound, 
