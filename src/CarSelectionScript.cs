@@ -643,6 +643,9 @@ public class CarSelectionScript : MonoBehaviour, RewardedVideoListenrer, IGSSInA
 				LessCash.transform.gameObject.SetActive (true);
 			}
 		}
+		if (goButton.activeSelf) {
+			PlayerPrefs.SetInt (Constant.SelectedCar, currentCar);
+		}
 		checkAllTruckUnlocked ();
 	}
 
@@ -651,7 +654,7 @@ public class CarSelectionScript : MonoBehaviour, RewardedVideoListenrer, IGSSInA
 	{
 		ConsoliAds.Instance.HideBanner ();
 		loadingScreenObject.SetActive (true);
-		PlayerPrefs.SetInt ("SelectedCarNo", currentCar);
+		PlayerPrefs.SetInt (Constant.SelectedCar, currentCar);
 		MMS.loadGameplayScene ();
 
 	}

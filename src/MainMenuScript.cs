@@ -581,7 +581,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases, RewardedVideoLi
             SoundManager.GetComponent<SoundManager>().PlaySound((int)global::SoundManager.AudioIndex.ButtonClick);
         }
         CustomAnalytics.logDesignEvent("InApp_Selected" + inappID);
-        PELDERIXInAppPurchases.PurchaseItem(Constant.Package_Name + "." + inappID, this);
+        GSSInAppPurchases.PurchaseItem(Constant.Package_Name + "." + inappID, this);
     }
 
     public void PurchaseSuccessful(string sku)
