@@ -110,9 +110,17 @@ namespace UnityEngine
 		public T AddComponent<T> () where T : Component, new()
 		{
 			T c = new T ();
+			// as Unity's serialization leaves them: public arrays empty, not null
+			foreach (FieldInfo f in typeof (T).GetFields (BindingFlags.Public | BindingFlags.Instance))
+				if (f.FieldType.IsArray && f.GetValue (c) == null) f.SetValue (c, Array.CreateInstance (f.FieldType.GetElementType (), 0));
 			Attach (c);
 			if (activeInHierarchy && !Engine.building) Engine.Wake (c);
 			return c;
+		}
+
+		public Component AddComponent (Type type)
+		{
+			return (Component)typeof (GameObject).GetMethod ("AddComponent", Type.EmptyTypes).MakeGenericMethod (type).Invoke (this, null);
 		}
 
 		public T GetComponent<T> ()
@@ -539,6 +547,12 @@ namespace UnityEngine
 				return true;
 			}
 			return false;
+		}
+
+		public static void Quit ()
+		{
+			foreach (Component c in ActiveComponents ().ToList ())
+				Send (c, "OnApplicationQuit");
 		}
 
 		public static void Press (KeyCode key)
