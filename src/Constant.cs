@@ -10,7 +10,7 @@ public static class Constant
     public static int totalEpisodeLevel=10;
     public static int NumberOfLeveUnlock = 1;
     public static bool IsPuppyHave = false;
-    public static int Selected_Level;
+    public static int Selected_Level = 1;
     public static float Currenthealth;
     public static float maxHealth;
     public static int EnemyTaskLevelBase;
