@@ -35,7 +35,7 @@ public static partial class Scenes
 		cars.vehicleStat = Enumerable.Range (0, 8).Select (i => new CarSelectionScript.VehicleStats {
 			acceraltion = 0.3f + i * 0.1f, health = 0.4f + i * 0.08f, topSpeed = 0.35f + i * 0.09f }).ToArray ();
 		cars.EarnedCoins = Make ("EarnedCoins", cars);
-		Make<Text> ("Coins", cars.EarnedCoins.transform);
+		Make<Text> ("EarnedCoinsText", cars.EarnedCoins.transform);
 		cars.Prices = Make ("Prices", cars);
 		Make<Text> ("Price", cars.Prices.transform);
 		Fill (cars);

@@ -44,12 +44,23 @@ public enum BigBannerPosition { Right }
 
 public static class AdsUtility
 {
-	public static void showBanner () { Debug.Log ("ad: banner"); }
+	// the ads plug-in keeps the removal in the prefs, where the menu reads it
+	static void Show (string ad)
+	{
+		if (PlayerPrefs.GetInt ("RemoveAds", 0) == 0) Debug.Log ("ad: " + ad);
+	}
+
+	public static void showBanner () { Show ("banner"); }
 	public static void hideBigBanner () { Debug.Log ("ad: big banner hidden"); }
-	public static void showBigBanner (BigBannerPosition position) { Debug.Log ("ad: big banner " + position); }
-	public static void showAd (bool rewarded) { Debug.Log ("ad: interstitial"); }
-	public static void showExitAd () { Debug.Log ("ad: exit"); }
-	public static void removeAds () { Debug.Log ("ad: ads removed"); }
+	public static void showBigBanner (BigBannerPosition position) { Show ("big banner " + position); }
+	public static void showAd (bool rewarded) { Show ("interstitial"); }
+	public static void showExitAd () { Show ("exit"); }
+
+	public static void removeAds ()
+	{
+		PlayerPrefs.SetInt ("RemoveAds", 1);
+		Debug.Log ("ad: ads removed");
+	}
 
 	public static void showRewardedVideo (RewardedVideoListenrer listener)
 	{
