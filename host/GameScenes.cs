@@ -76,6 +76,8 @@ public static partial class Scenes
 			var truck = Enemy ("Enemy" + (2 * i), garage, new Vector3 (0, 0, 20));
 			truck.GetComponent<HealthScript> ().enabled = false;
 			truck.GetComponent<EnemyDamage> ().enabled = false;
+			truck.GetComponent<RCC_CarControllerV3> ().enabled = false;
+			truck.GetComponent<RCC_AICarController> ().enabled = false;
 			Make ("Intro", garage.transform);
 			return garage;
 		}).ToArray ();
