@@ -42,12 +42,6 @@ namespace UnityEngine
 			return Engine.ActiveComponents ().OfType<T> ().FirstOrDefault ();
 		}
 
-		public static T Instantiate<T> (T original) where T : Object
-		{
-			Transform t = (original as GameObject ?? (original as Component).gameObject).transform;
-			return Instantiate (original, t.position, t.rotation);
-		}
-
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			GameObject source = original as GameObject ?? (original as Component).gameObject;
@@ -168,26 +162,16 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T> ()
 		{
 			return gameObject.GetComponent<T> ();
 		}
 
-		public T GetComponentInChildren<T> ()
-		{
-			return gameObject.GetComponentInChildren<T> ();
-		}
 
 		public T[] GetComponentsInChildren<T> ()
 		{
 			return gameObject.GetComponentsInChildren<T> ();
-		}
-
-		public bool CompareTag (string t)
-		{
-			return gameObject.tag == t;
 		}
 
 		internal virtual Component Clone ()

@@ -135,7 +135,6 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r, g, b, a;
-		public static Color black { get { return new Color { a = 1 }; } }
+		public static Color black { get { return new Color (); } }
 	}
 }

@@ -10,6 +10,14 @@ public class GameplayTests
 	static readonly string[] FirstWave = { "hit Drum Truck 10", "hit Drum Truck 10", "hit Drum Enemy1 10", "hit Drum Enemy1 10" };
 	static readonly string[] SecondWave = { "wait 7.5", "hit Drum Enemy2 10", "hit Drum Enemy2 10", "hit Drum Enemy3 10", "hit Drum Enemy3 10" };
 
+	static void Complete (int level)
+	{
+		Then (ToLevel (level));
+		Then (FirstWave);
+		Then (SecondWave);
+		Then ("wait 5");
+	}
+
 	static HealthScript Health (string name)
 	{
 		return Get<HealthScript> (name);
@@ -146,17 +154,11 @@ public class GameplayTests
 		Start ();
 		Constant.currentLevel = 3;
 		PlayerPrefs.SetInt ("Level", 3);
-		Then (ToLevel (1));
-		Then (FirstWave);
-		Then (SecondWave);
-		Then ("wait 5");
+		Complete (1);
 		Assert.Equal (3, Pref ("Level"));
 		Assert.False (Shown ("rateUs"));
 		Then ("GamePlayHud OnHomePressed", "wait 1.1", "EpisodeLevel1 RefreshLevelIntractability");
-		Then (ToLevel (3));
-		Then (FirstWave);
-		Then (SecondWave);
-		Then ("wait 5");
+		Complete (3);
 		Assert.Equal (4, Pref ("Level"));
 		Assert.True (Shown ("rateUs"));
 	}
