@@ -20,11 +20,6 @@ namespace UnityEngine
 			return o is not null && !o.destroyed;
 		}
 
-		public override string ToString ()
-		{
-			return name;
-		}
-
 		public static void Destroy (Object o)
 		{
 			if (o is GameObject g && g) Engine.DestroyTree (g);
@@ -225,7 +220,7 @@ namespace UnityEngine
 			}
 			var c = new Coroutine ();
 			c.stack.Push (routine);
-			if (Engine.Step (this, c)) routines.Add (c);
+			if (Engine.Step (c)) routines.Add (c);
 			return c;
 		}
 
@@ -275,7 +270,7 @@ namespace UnityEngine
 			return t && (this == t || (parent && parent.IsChildOf (t)));
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value.x, value.y, value.z); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
@@ -507,7 +502,7 @@ namespace UnityEngine
 		}
 
 		// Runs a coroutine to its next yield; false once it has ended.
-		internal static bool Step (MonoBehaviour owner, Coroutine c)
+		internal static bool Step (Coroutine c)
 		{
 			c.steppedFrame = Time.frameCount;
 			c.operation = null;
@@ -577,7 +572,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour m in ActiveComponents ().OfType<MonoBehaviour> ().ToList ())
 				foreach (Coroutine c in m.routines.ToList ()) {
 					bool due = c.operation != null ? c.operation.isDone : Time.time + 1e-4f >= c.wakeAt;
-					if (due && c.steppedFrame < Time.frameCount && m.routines.Contains (c) && !Step (m, c))
+					if (due && c.steppedFrame < Time.frameCount && m.routines.Contains (c) && !Step (c))
 						m.routines.Remove (c);
 				}
 			Each ("LateUpdate");
