@@ -661,11 +661,11 @@ public class CarSelectionScript : MonoBehaviour, RewardedVideoListenrer, IGSSInA
 
 	public void Home ()
 	{
-		StartCoroutine (LoadScene ("ModeSelection"));
+		StartCoroutine (LoadScene (Constant.HomeScreen));
 	}
 	public void BackButton()
 	{
-		EarnedCoins.transform.GetChild (0).gameObject.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Coins", 300).ToString ();
+		EarnedCoins.transform.GetChild (0).gameObject.GetComponent<Text> ().text = PlayerPrefs.GetInt ("Coins", Constant.defaultPlayerCoins).ToString ();
 
 		CarSelectionCamera.SetActive (false);
 		mainMenuCamera.SetActive (true);

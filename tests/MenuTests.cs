@@ -152,9 +152,10 @@ public class MenuTests
 	[Fact]
 	public void TruckSelectionWalksShowsPricesAndUnlocks ()
 	{
-		Start ("MainMenu Play");
-		Assert.True (Shown ("Truck0") && Shown ("goButton"));
+		Start ("MainMenu Play", "VehicleSelection BackButton");
 		Assert.Equal ("4000", Text ("EarnedCoinsText"));
+		Then ("MainMenu Play");
+		Assert.True (Shown ("Truck0") && Shown ("goButton"));
 		Assert.Equal (0.3f, Get<UnityEngine.UI.Image> ("acclFiller").fillAmount, 3);
 		Then ("VehicleSelection moveRight");
 		Assert.True (Shown ("Truck1") && !Shown ("Truck0"));
@@ -172,10 +173,15 @@ public class MenuTests
 		Then ("VehicleSelection moveLeft", "VehicleSelection moveLeft");
 		Assert.True (Shown ("Truck1") && Shown ("goButton"));
 		Assert.Equal (1, Pref (Constant.SelectedCar));
-		Assert.Contains ("Scene 'ModeSelection' couldn't be loaded", Then ("VehicleSelection Home"));
-		Then ("VehicleSelection BackButton", "MainMenu UnLoadVehicleSelection");
+		Then ("VehicleSelection BackButton");
+		Assert.Equal ("2500", Text ("EarnedCoinsText"));
+		Then ("MainMenu UnLoadVehicleSelection");
 		Assert.False (Shown ("VehicleSelection"));
 		Assert.True (Shown ("menuCanvas"));
+		string printed = Then ("MainMenu Play", "VehicleSelection Home", "wait 1.2");
+		Assert.DoesNotContain ("error", printed);
+		Assert.Contains ("analytics: MainMenu", printed);
+		Assert.True (Shown ("menuCanvas") && !Shown ("VehicleSelection"));
 	}
 
 	[Fact]
