@@ -42,9 +42,9 @@ public static partial class Scenes
 		Hide (cars.LessCash, cars.unlockdialog, cars.UnlockThisCarButton, cars.loadingScreenObject, cars.CarSelectionCamera);
 
 		menu.Episode = Make ("Episode", menu, false);
-		menu.EpisodeLevel1 = Episode (menu, 1, "IsSmallLevel");
-		menu.EpisodeLevel2 = Episode (menu, 2, "IsMediumLevel");
-		menu.EpisodeLevel3 = Episode (menu, 3, "IsHighLevel");
+		menu.EpisodeLevel1 = Episode (menu, 1);
+		menu.EpisodeLevel2 = Episode (menu, 2);
+		menu.EpisodeLevel3 = Episode (menu, 3);
 		menu.AllLevels = menu.EpisodeLevel1.AddComponent<levelContainer> ();
 		Fill (menu, "SoundManager");
 		Add<Button> (menu.RemoveAds, menu.StoreRemoveAds, menu.StoreUnlockAllCars, menu.StoreUnlockAllLevels,
@@ -63,21 +63,19 @@ public static partial class Scenes
 		camera.extraTarget = Make<SimpleRotate> ("Showcase").transform;
 	}
 
-	// An episode's panel of ten level buttons, each under a lock overlay counted within the episode
-	// where the episode's kind of lock adds 10 or 20.
-	static GameObject Episode (MainMenuScript menu, int episode, string lockKind)
+	// An episode's panel of up to ten of the game's 13 level buttons, each under a lock overlay of its level.
+	static GameObject Episode (MainMenuScript menu, int episode)
 	{
 		var panel = Make ("EpisodeLevel" + episode, menu, false);
-		for (int i = 1; i <= 10; i++) {
-			int level = (episode - 1) * 10 + i;
+		for (int level = episode * 10 - 9; level <= System.Math.Min (episode * 10, 13); level++) {
 			var button = Make<LevelButtonController> ("Level" + level, panel.transform);
 			button.gameObject.AddComponent<Button> ();
 			button.IsSmallLevel = true;
 			button.level = button.LevelNumber = level;
 			button.menu = menu;
 			var overlay = Make<LockedButtonController> ("Lock" + level, button);
-			typeof (LockedButtonController).GetField (lockKind).SetValue (overlay, true);
-			overlay.level = episode == 1 ? level : i;
+			overlay.IsSmallLevel = true;
+			overlay.level = level;
 			overlay.menu = menu;
 		}
 		return panel;

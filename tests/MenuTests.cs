@@ -211,16 +211,18 @@ public class MenuTests
 		Assert.True (Interactable ("Level2"));
 		Then ("MainMenu OnBackPressed");
 		Assert.True (Shown ("Episode") && !Shown ("EpisodeLevel1"));
-		Then ("MainMenu OnEpisode3Click");
-		Assert.True (Shown ("Lock30"));
-		Assert.False (Interactable ("Level21"));
+		Then ("MainMenu OnEpisode2Click");
+		Assert.True (Shown ("Lock11") && Shown ("Lock12") && Shown ("Lock13") && !Shown ("Level14"));
+		Assert.False (Interactable ("Level11") || Interactable ("Level12") || Interactable ("Level13"));
+		Then ("MainMenu OnBackPressed", "MainMenu OnEpisode3Click");
+		Assert.Equal (0, Find ("EpisodeLevel3").transform.childCount);
 		Then ("MainMenu OnBackPressed", "MainMenu OnBackPressed");
 		Assert.False (Shown ("Episode"));
 		Assert.True (Shown ("play"));
 	}
 
 	[Fact]
-	public void OnlyTheNextLevelsLockUnlocksIt ()
+	public void OnlyTheNextLevelsLockUnlocksItUpToTheLastLevel ()
 	{
 		Start ("MainMenu ShowLevelSelection", "MainMenu OnEpisode1Click", "Lock3 OnLockedPressed");
 		Assert.False (Shown ("UnlockDialog"));
@@ -232,6 +234,15 @@ public class MenuTests
 		Then ("MainMenu OnEpisode1Click");
 		Assert.False (Shown ("Lock2"));
 		Assert.True (Shown ("Lock3"));
+		for (int level = 3; level <= 13; level++) {
+			GameObject overlay = Find ("Lock" + level);
+			Then ("Lock" + level + " OnLockedPressed");
+			Assert.True (Shown ("UnlockDialog"));
+			Then ("MainMenu UnlockNextLevel", "MainMenu OnEpisode" + (level < 10 ? 1 : 2) + "Click");
+			Assert.False (overlay.activeSelf);
+		}
+		Assert.Equal (13, Pref ("Level"));
+		Assert.False (Shown ("Lock14") || Shown ("Level14"));
 	}
 
 	[Fact]
