@@ -590,9 +590,14 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f; t += FrameSeconds) Frame ();
 		}
 
-		// Delivers a collision between two objects, as physics would: each is told of the other.
+		// Delivers a collision between two objects, as physics would: the second, with all under it, is first
+		// brought against the first, one unit away (to its right if they stand on one spot); each is told of the other.
 		public static void Collide (GameObject a, GameObject b, float speed)
 		{
+			Vector3 apart = b.transform.position - a.transform.position;
+			Vector3 offset = a.transform.position + (apart.magnitude == 0 ? Vector3.right : apart.normalized) - b.transform.position;
+			foreach (GameObject g in Tree (b))
+				g.transform.position += offset;
 			Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
 			foreach (var pair in new[] { Tuple.Create (a, b), Tuple.Create (b, a) }) {
 				Vector3 normal = (pair.Item1.transform.position - pair.Item2.transform.position).normalized;
