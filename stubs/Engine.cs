@@ -595,7 +595,7 @@ namespace UnityEngine
 		public static void Collide (GameObject a, GameObject b, float speed)
 		{
 			Vector3 apart = b.transform.position - a.transform.position;
-			Vector3 offset = a.transform.position + (apart.magnitude == 0 ? Vector3.right : apart.normalized) - b.transform.position;
+			Vector3 offset = a.transform.position + (apart.magnitude == 0 ? a.transform.rotation * Vector3.right : apart.normalized) - b.transform.position;
 			foreach (GameObject g in Tree (b))
 				g.transform.position += offset;
 			Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
