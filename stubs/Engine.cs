@@ -601,7 +601,6 @@ namespace UnityEngine
 			Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
 			foreach (var pair in new[] { Tuple.Create (a, b), Tuple.Create (b, a) }) {
 				Vector3 normal = (pair.Item1.transform.position - pair.Item2.transform.position).normalized;
-				if (normal.magnitude == 0) normal = Vector3.right;
 				var collision = new Collision (pair.Item2, new[] { new ContactPoint (point, normal) }, normal * speed);
 				foreach (MonoBehaviour m in pair.Item1.components.OfType<MonoBehaviour> ().ToList ())
 					if (pair.Item1.activeInHierarchy) Send (m, "OnCollisionEnter", collision);
