@@ -24,12 +24,12 @@ public static class Game
 	{
 		string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
-		if (words [0] == "wait") {
+		if (words [0] == "wait" && words.Length == 2) {
 			Engine.RunFor (float.Parse (words [1]));
 			return;
 		}
 		if (words [0] == "show") Show ();
-		else if (words [0] == "key") Engine.Press (Enum.Parse<KeyCode> (words [1]));
+		else if (words [0] == "key" && words.Length == 2) Engine.Press (Enum.Parse<KeyCode> (words [1]));
 		else if (words [0] == "hit" && words.Length == 4) {
 			GameObject a = Find (words [1]), b = Find (words [2]);
 			if (a && b) Engine.Collide (a, b, float.Parse (words [3]));
