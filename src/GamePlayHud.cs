@@ -233,11 +233,8 @@ public class GamePlayHud : MonoBehaviour, RewardedVideoListenrer,IGSSInAppPurcha
 		{
 			if (!isClosePauseDialog) {
 				OnPausePressed ();
-				isClosePauseDialog = true;
 			} else {
-				isClosePauseDialog = false;
-				Time.timeScale = 1;
-				PauseDialog.SetActive (false);
+				OnResumePressed ();
 			}
 
 
@@ -381,6 +378,7 @@ public class GamePlayHud : MonoBehaviour, RewardedVideoListenrer,IGSSInAppPurcha
 		}
 		Time.timeScale = 0.0001f;
 		PauseDialog.SetActive (true);
+		isClosePauseDialog = true;
 
 
 
@@ -398,6 +396,7 @@ public class GamePlayHud : MonoBehaviour, RewardedVideoListenrer,IGSSInAppPurcha
 		Time.timeScale = 1;
 		AdsUtility.hideBigBanner ();
 		PauseDialog.SetActive (false);
+		isClosePauseDialog = false;
 	}
 
 	public void OnBackPressed()

@@ -53,7 +53,10 @@ public class GameplayTests
 		Then ("key Escape");
 		Assert.True (Shown ("PauseDialog"));
 		Then ("key Escape");
-		Assert.True (Time.timeScale == 1 && !Shown ("PauseDialog"));
+		Assert.True (Time.timeScale == 1 && !Shown ("PauseDialog") && Get<RadarSystem> ("PlayerTruck0").enabled);
+		Then ("key Escape", "GamePlayHud OnResumePressed", "key Escape");
+		Assert.True (Time.timeScale < 0.01f && Shown ("PauseDialog"));
+		Then ("GamePlayHud OnResumePressed");
 		Then ("GamePlayHud OnBackCameraPressed");
 		Assert.True (Shown ("BackCamera") && Shown ("BackMirrorButtonTransparent") && !Shown ("BackMirrorButton"));
 		Then ("GamePlayHud OnBackCameraPressed");
