@@ -23,7 +23,7 @@ public class ProbesDamage : MonoBehaviour
    
     void OnCollisionEnter(Collision collision) {
 
-        if (collision.gameObject.tag == "Enemy" || collision.gameObject.tag == "Player"&& !isCollision)
+        if ((collision.gameObject.tag == "Enemy" || collision.gameObject.tag == "Player") && !isCollision)
         {
             isCollision = true;
             print("Collision enter with player ");

@@ -6,9 +6,9 @@ using static Play;
 
 public class GameplayTests
 {
-	// The first wave of a level wrecked on the drum, then the garage truck and the second wave.
-	static readonly string[] FirstWave = { "hit Drum Truck 10", "hit Drum Truck 10", "hit Drum Enemy1 10", "hit Drum Enemy1 10" };
-	static readonly string[] SecondWave = { "wait 7.5", "hit Drum Enemy2 10", "hit Drum Enemy2 10", "hit Drum Enemy3 10", "hit Drum Enemy3 10" };
+	// The first wave of a level wrecked on the drum and the box, then the garage truck and the second wave.
+	static readonly string[] FirstWave = { "hit Drum Truck 10", "hit Box Truck 10", "wait 2", "hit Drum Enemy1 10", "hit Box Enemy1 10" };
+	static readonly string[] SecondWave = { "wait 7.5", "hit Drum Enemy2 10", "hit Box Enemy2 10", "wait 2", "hit Drum Enemy3 10", "hit Box Enemy3 10" };
 
 	static void Complete (int level)
 	{
@@ -79,7 +79,9 @@ public class GameplayTests
 		Assert.Equal (10, truck.currentHealth);
 		Assert.Equal (0.2f, truck.HealthBar.transform.localScale.z, 3);
 		Assert.True (Shown ("Explosion") && truck.SmokeParticle.activeSelf);
-		Then ("hit Drum Truck 10", "hit Drum Truck 10");
+		Then ("hit Drum Truck 10");
+		Assert.Equal (10, truck.currentHealth);
+		Then ("wait 2", "hit Drum Truck 10");
 		Assert.Equal (1, Constant.EnemyTaskLevelBase);
 		Then ("wait 0.3");
 		Assert.True (truck.destroyedObjects.activeSelf && !truck.NotDestroyedObjects.activeSelf);
@@ -125,7 +127,7 @@ public class GameplayTests
 	public void WavesGoThroughTheGarageToLevelCompleteAndTheNextOpensTruckSelection ()
 	{
 		Start (ToLevel (1));
-		Then ("hit Drum PlayerTruck0 10");
+		Then ("hit Drum PlayerTruck0 10", "wait 2");
 		Then (FirstWave);
 		Assert.Equal (2, Constant.EnemyTaskLevelBase);
 		Then ("wait 1.1");
@@ -177,14 +179,14 @@ public class GameplayTests
 		Assert.False (Get<AudioSource> ("GameplayMusic").isPlaying);
 		Assert.True (Shown ("HighestScore") && Shown ("CurrentScore"));
 		Assert.Equal ("0", Text ("CUrrentScore"));
-		Then ("hit Drum PlayerTruck0 10");
+		Then ("hit Drum PlayerTruck0 10", "wait 2");
 		Then (FirstWave);
 		Then ("wait 4.1");
 		Assert.True (Get<Animation> ("GarageCamera").isPlaying && Shown ("GarageShow1"));
 		Assert.Contains ("plays DerCutScene", Then ("wait 10"));
 		Assert.True (Shown ("EnemyCar0") && Shown ("EnemyCar1") && Shown ("GamePlayHud"));
 		Assert.Equal (78, Health ("PlayerTruck0").currentHealth, 3);
-		Then ("hit Drum EnemyCar0 10", "hit Drum EnemyCar0 10", "hit Drum EnemyCar1 10", "hit Drum EnemyCar1 10", "wait 14.1");
+		Then ("hit Drum EnemyCar0 10", "hit Box EnemyCar0 10", "wait 2", "hit Drum EnemyCar1 10", "hit Box EnemyCar1 10", "wait 14.1");
 		Assert.True (Shown ("EnemyCar2") && Shown ("EnemyCar3"));
 	}
 
