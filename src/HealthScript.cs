@@ -38,7 +38,7 @@ public class HealthScript : MonoBehaviour
 			pos=HealthBar.transform.localScale;
 			pos.z = currentHealth / startingHealth ;
 			HealthBar.transform.localScale = pos;
-			if (currentHealth < 0 && gameObject.GetComponent<HealthScript> ().enabled) 
+			if (currentHealth <= 0 && gameObject.GetComponent<HealthScript> ().enabled) 
 			{
 				Constant.EnemyTaskLevelBase--;
 				HealthBar.SetActive (false);
@@ -70,7 +70,7 @@ public class HealthScript : MonoBehaviour
 				Menu.UpdateHeealth (currentHealth / startingHealth);
 			}
 
-			if (currentHealth < 0) 
+			if (currentHealth <= 0) 
 			{ 
 				if (Application.loadedLevelName == Constant.GameplayScreen && !show_fail_once) 
 				{
@@ -90,7 +90,7 @@ public class HealthScript : MonoBehaviour
 
 	IEnumerator HideCar()
 	{
-		if (currentHealth < 0) {
+		if (currentHealth <= 0) {
 			currentHealth = 0;
 			NotDestroyedObjects.SetActive (false);
 			yield return new WaitForSeconds (0.3f);
@@ -133,7 +133,7 @@ public class HealthScript : MonoBehaviour
 
 	public void UpdateHealth()
 	{
-		currentHealth += currentHealth * 0.3f;
+		currentHealth += startingHealth * 0.3f;
 		if (currentHealth >= startingHealth)
 		{
 			currentHealth = startingHealth;

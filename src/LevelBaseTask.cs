@@ -71,8 +71,8 @@ public class LevelBaseTask : MonoBehaviour {
 		yield return new WaitForSeconds (1);
 		if (_player) {
 			BackCamera = _player.GetComponent<HealthScript> ().BackCameraObject;
+			_player.GetComponent<HealthScript> ().currentHealth += _player.GetComponent<HealthScript> ().startingHealth * 0.25f;
 		}
-		_player.GetComponent<HealthScript> ().currentHealth += _player.GetComponent<HealthScript> ().currentHealth * 0.25f;
 		canvas.SetActive (false);
 		if (BackCamera.activeSelf) 
 		{

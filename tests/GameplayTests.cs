@@ -131,7 +131,7 @@ public class GameplayTests
 		Then (FirstWave);
 		Assert.Equal (2, Constant.EnemyTaskLevelBase);
 		Then ("wait 1.1");
-		Assert.Equal (75, Health ("PlayerTruck0").currentHealth);
+		Assert.Equal (85, Health ("PlayerTruck0").currentHealth);
 		Assert.True (Shown ("GarageCamera") && Shown ("Enemy2"));
 		Assert.False (Shown ("GamePlayHud") || Shown ("MainCamera"));
 		Then ("wait 6");
@@ -185,7 +185,7 @@ public class GameplayTests
 		Assert.True (Get<Animation> ("GarageCamera").isPlaying && Shown ("GarageShow1"));
 		Assert.Contains ("plays DerCutScene", Then ("wait 10"));
 		Assert.True (Shown ("EnemyCar0") && Shown ("EnemyCar1") && Shown ("GamePlayHud"));
-		Assert.Equal (78, Health ("PlayerTruck0").currentHealth, 3);
+		Assert.Equal (90, Health ("PlayerTruck0").currentHealth, 3);
 		Then ("hit Drum EnemyCar0 10", "hit Box EnemyCar0 10", "wait 2", "hit Drum EnemyCar1 10", "hit Box EnemyCar1 10", "wait 14.1");
 		Assert.True (Shown ("EnemyCar2") && Shown ("EnemyCar3"));
 	}
