@@ -130,6 +130,7 @@ public class EnemyDamage : MonoBehaviour
             temp = collision.gameObject;
             if (gameObject.GetComponent<Rigidbody>().velocity.magnitude > minimumCollisionForce)
             {
+                StopAllCoroutines();
                 StartCoroutine(Reduce_Wait_ForInstance());
                
             }
@@ -140,6 +141,7 @@ public class EnemyDamage : MonoBehaviour
             SelfMassReduce = true;
             if (collision.relativeVelocity.magnitude > minimumCollisionForce + 20)
             {
+                StopAllCoroutines();
                 StartCoroutine(Reduce_Wait_ForInstance());
 
             }

@@ -229,6 +229,11 @@ namespace UnityEngine
 			routines.RemoveAll (c => c.stack.Contains (routine));
 		}
 
+		public void StopAllCoroutines ()
+		{
+			routines.Clear ();
+		}
+
 		public void Invoke (string method, float delay)
 		{
 			Engine.invokes.Add (Tuple.Create (this, method, Time.time + delay));
