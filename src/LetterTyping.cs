@@ -24,6 +24,7 @@ public class LetterTyping : MonoBehaviour
 
     IEnumerator StartTextAnimation(string str)
     {
+        MyText.text = string.Empty;
         yield return new WaitForSeconds(1);
         for (int i = 0; i < str.Length; i++)
         {
