@@ -17,6 +17,7 @@ public class GameState : MonoBehaviour
 			Constant.currentLevel = PlayerPrefs.GetInt (Constant.level);
 		}
 
+		// the medium and high level buttons read this as the levels open in their episode: 0 at 10 and 20 keeps the next episode locked
 		Constant.NumberOfLeveUnlock = PlayerPrefs.GetInt (Constant.level) % 10;
 
 	}
