@@ -238,12 +238,12 @@ public class SoundManager : MonoBehaviour
     }
 
 
-    IEnumerator PlaySoundWithDelay(AudioSource Sound, AudioClip pSound, float pDelay, bool pLooped, float pPitch)
+    IEnumerator PlaySoundWithDelay(AudioSource Sound, AudioClip pSound, float pDelay, bool pLooped, float pVolume)
     {
         yield return new WaitForSeconds(pDelay);
         Sound.GetComponent<AudioSource>().clip = pSound;
         Sound.GetComponent<AudioSource>().loop = pLooped;
-        Sound.GetComponent<AudioSource>().volume = pPitch;
+        Sound.GetComponent<AudioSource>().volume = pVolume;
         Sound.GetComponent<AudioSource>().Play();
     }
 
