@@ -72,7 +72,7 @@ public class GamePlayHud : MonoBehaviour, RewardedVideoListenrer,IGSSInAppPurcha
 	{
 		if (SoundManager)
 		{
-			SoundManager.GetComponent<SoundManager> ().PlaySound(0);
+			SoundManager.GetComponent<SoundManager> ().PlaySound((int)Constant.SoundPosition.BUTTONPRESS);
 		}
 		CustomAnalytics.logDesignEvent ("InApp_Selected" + inappID);
 		GSSInAppPurchases.PurchaseItem (Constant.Package_Name + "." + inappID,this);
@@ -189,7 +189,7 @@ public class GamePlayHud : MonoBehaviour, RewardedVideoListenrer,IGSSInAppPurcha
 		isCloseObjective = true;
 		if (SoundManager)
 		{
-			SoundManager.GetComponent<SoundManager> ().PlaySound(11);
+			SoundManager.GetComponent<SoundManager> ().PlaySound((int)Constant.SoundPosition.MENUCLOSE);
 			SoundManager.GetComponent<SoundManager> ().PlaySound ((int)(Constant.SoundPosition.BUTTONPRESS));
 		}
 
@@ -248,7 +248,7 @@ public class GamePlayHud : MonoBehaviour, RewardedVideoListenrer,IGSSInAppPurcha
 	}
 	public void CloseLevelUpDialog()
 	{
-		SoundManager.GetComponent<SoundManager> ().PlaySound (0);
+		SoundManager.GetComponent<SoundManager> ().PlaySound ((int)Constant.SoundPosition.BUTTONPRESS);
 		LevelupDialog.SetActive (false);
 	}
 	public void ShowLevelCompleteDialog()
