@@ -506,7 +506,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases, RewardedVideoLi
         {
             SoundManager.GetComponent<SoundManager>().PlaySound((int)global::SoundManager.AudioIndex.ButtonClick);
         }
-        Application.OpenURL("https://play.google.com/store/apps/dev?id=0000000000000000000");
+        Application.OpenURL(Constant.More_App_URL);
     }
     public void OnSettingBackPressed()
     {
