@@ -129,8 +129,7 @@ public static class Constant
     }
     public static bool GetMusicStatus()
     {
-        int abc = PlayerPrefs.GetInt(MenuMusic);
-        if (abc == 1)
+        if (PlayerPrefs.GetInt(MenuMusic) == 1)
         { 
             return true;
         }
@@ -143,8 +142,7 @@ public static class Constant
     }
     public static bool GetSoundStatus()
     {
-        int abc = PlayerPrefs.GetInt(Sound);
-        if (abc == 1)
+        if (PlayerPrefs.GetInt(Sound) == 1)
             return true;
         else
             return false;
@@ -155,8 +153,7 @@ public static class Constant
     }
     public static bool GetRateUsStatus()
     {
-        int abc = PlayerPrefs.GetInt(RateUs);
-        if (abc == 1)
+        if (PlayerPrefs.GetInt(RateUs) == 1)
             return true;
         else
             return false;
