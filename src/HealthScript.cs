@@ -14,7 +14,7 @@ public class HealthScript : MonoBehaviour
 	private GamePlayHud Menu;
 	public GameObject BackCameraObject;
 	private bool isBackCameraOn;
-	Vector3 pos;
+	Vector3 scale;
 	bool show_fail_once = false;
 
 	// Use this for initialization
@@ -35,9 +35,9 @@ public class HealthScript : MonoBehaviour
 		}
 		if(gameObject.tag == "Enemy")
 		{
-			pos=HealthBar.transform.localScale;
-			pos.z = currentHealth / startingHealth ;
-			HealthBar.transform.localScale = pos;
+			scale=HealthBar.transform.localScale;
+			scale.z = currentHealth / startingHealth ;
+			HealthBar.transform.localScale = scale;
 			if (currentHealth <= 0 && gameObject.GetComponent<HealthScript> ().enabled) 
 			{
 				Constant.EnemyTaskLevelBase--;
