@@ -32,7 +32,7 @@ public class EnemyDamage : MonoBehaviour
 	public Transform RearLeftWheelTransform;
 	public Transform RearRightWheelTransform;
 
-	GameObject temp;
+	GameObject player;
 
 	void Start ()
 	{
@@ -127,7 +127,7 @@ public class EnemyDamage : MonoBehaviour
 
         if (collision.gameObject.tag == "Player" && gameObject.name == "Truck")
         {
-            temp = collision.gameObject;
+            player = collision.gameObject;
             if (gameObject.GetComponent<Rigidbody>().velocity.magnitude > minimumCollisionForce)
             {
                 StopAllCoroutines();
@@ -194,9 +194,9 @@ public class EnemyDamage : MonoBehaviour
         }
         else
         {
-            temp.GetComponent<Rigidbody>().mass = 300;
+            player.GetComponent<Rigidbody>().mass = 300;
             yield return new WaitForSeconds(2.1f);
-            temp.GetComponent<Rigidbody>().mass = 1350;
+            player.GetComponent<Rigidbody>().mass = 1350;
         }
       
     }
