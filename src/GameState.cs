@@ -18,7 +18,7 @@ public class GameState : MonoBehaviour
 		}
 
 		// the medium and high level buttons read this as the levels open in their episode: 0 at 10 and 20 keeps the next episode locked
-		Constant.NumberOfLeveUnlock = PlayerPrefs.GetInt (Constant.level) % 10;
+		Constant.NumberOfLeveUnlock = PlayerPrefs.GetInt (Constant.level) % Constant.totalEpisodeLevel;
 
 	}
 		

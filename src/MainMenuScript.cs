@@ -100,7 +100,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases, RewardedVideoLi
         {
 
             Constant.currentLevel = PlayerPrefs.GetInt(Constant.level);
-            Constant.NumberOfLeveUnlock = PlayerPrefs.GetInt(Constant.level)%10;
+            Constant.NumberOfLeveUnlock = PlayerPrefs.GetInt(Constant.level)%Constant.totalEpisodeLevel;
 
         }
         if (Constant.currentLevel >= 10)
@@ -202,7 +202,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases, RewardedVideoLi
         {
 
             Constant.currentLevel = PlayerPrefs.GetInt(Constant.level);
-            Constant.NumberOfLeveUnlock = PlayerPrefs.GetInt(Constant.level) % 10;
+            Constant.NumberOfLeveUnlock = PlayerPrefs.GetInt(Constant.level) % Constant.totalEpisodeLevel;
 
         }
         if (Constant.currentLevel >= 10)

@@ -16,7 +16,7 @@ public class levelContainer : MonoBehaviour
 
     public void RefreshLevelIntractability()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < Constant.totalEpisodeLevel; i++)
         {
             this.transform.GetChild(i).gameObject.GetComponent<LevelButtonController>().refreshLevel();
         }
